@@ -1,0 +1,97 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlayerProperties : MonoBehaviour
+{
+	public PlayerFire SPlayerRotation;
+
+	public GameObject GunTT;
+
+	public GameObject GunMachine;
+
+	public GameObject RL;
+
+	public int playerAmmos;
+
+	public int playerArmorPower;
+
+	public int playerGernadesHave;
+
+	[NonSerialized]
+	public static float playerHealth;
+
+	public void Start()
+	{
+		playerAmmos = 30;
+		playerArmorPower = 0;
+		playerGernadesHave = 0;
+		playerHealth = 1000f;
+	}
+
+	public void Update()
+	{
+		playerHealth = Test.player_health;
+		if (Application.platform == RuntimePlatform.WindowsEditor)
+		{
+			if (FPSInputController.isPlayerMoveActive)
+			{
+				GameObject.Find("BreathAnim").animation.Play("BreathSimple");
+				GameObject.Find("BreathAnim").animation["BreathSimple"].speed = 4f;
+			}
+			else
+			{
+				GameObject.Find("BreathAnim").animation.Play("IdleBreath");
+			}
+		}
+		else if (Joystick.isPlayerMoveActive)
+		{
+			MonoBehaviour.print("true");
+			GameObject.Find("BreathAnim").animation.Play("BreathSimple");
+			GameObject.Find("BreathAnim").animation["BreathSimple"].speed = 4f;
+		}
+		else
+		{
+			MonoBehaviour.print("false");
+			GameObject.Find("BreathAnim").animation.Play("IdleBreath");
+		}
+	}
+
+	public void resetPlayerProperties()
+	{
+		playerAmmos = 30;
+		playerArmorPower = 0;
+		playerGernadesHave = 0;
+		playerHealth = 1000f;
+	}
+
+	public void savePlayerProperties()
+	{
+		MonoBehaviour.print("savePlayerProperties");
+	}
+
+	public void loadPlayerProperties()
+	{
+		if (PlayerPrefs.GetInt("SelectedGun") == 2)
+		{
+			SPlayerRotation.SelWeapon = 1;
+			GunTT.SetActive(true);
+		}
+		else if (PlayerPrefs.GetInt("SelectedGun") == 1)
+		{
+			SPlayerRotation.SelWeapon = 2;
+			GunMachine.SetActive(true);
+			GunTT.SetActive(false);
+		}
+		else
+		{
+			SPlayerRotation.SelWeapon = 2;
+			PlayerPrefs.SetInt("SelectedGun", 1);
+			PlayerPrefs.Save();
+		}
+	}
+
+	public void Main()
+	{
+	}
+}
