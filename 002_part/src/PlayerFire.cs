@@ -421,7 +421,7 @@ public partial class PlayerFire : MonoBehaviour
 		}
 		if (SelWeapon == WEAPON_TT && UnityEngine.Time.time > (float)timeReload)
 		{
-			PlayerPrefs.SetInt("SelectedGun", 1);
+			PlayerPrefs.SetInt("SelectedGun", 2);
 			PlayerPrefs.Save();
 			SPlayerProperties.GunTT.SetActive(true);
 		}

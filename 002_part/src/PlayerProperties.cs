@@ -31,7 +31,6 @@ public class PlayerProperties : MonoBehaviour
 
 	public void Update()
 	{
-		playerHealth = Test.player_health;
 		if (Application.platform == RuntimePlatform.WindowsEditor)
 		{
 			if (FPSInputController.isPlayerMoveActive)

@@ -168,6 +168,7 @@ public class gameGUI : MonoBehaviour
 			
 				showgui();
 				Etimer = (int)(timeDuration - startTime);
+				if(Etimer <= 0) timeOver = true;
 				if(show==true)
 				{
 					showhud();	
@@ -234,7 +235,7 @@ public class gameGUI : MonoBehaviour
 			}
 			if(timeOver == false && levelcomplet==true && ispaused==false && kill==false)
 			{
-					if(Application.loadedLevel == PlayerPrefs.GetInt("level_no"))PlayerPrefs.SetInt("level_no",Application.loadedLevel+1);
+					PlayerPrefs.SetInt("LockedLevel"+(Application.loadedLevel+1),1);
 					show=false;
 					ShowDialog(Dialogs.Success);
 					if(ismusic==false) 

@@ -23,7 +23,7 @@ public class Test : MonoBehaviour {
     /// <summary>
     /// Static, so all enemies drain one shared value, and Start on any enemy resets it to 1000.
     /// </summary>
-    public static float player_health;
+    public static float player_health { get { return PlayerProperties.playerHealth; } set { PlayerProperties.playerHealth = value; } }
     public static bool ispaused;
     public bool isDrawBloodTexture;
     public static bool attacking;

@@ -9,7 +9,7 @@
 using UnityEngine;
  
 [ExecuteInEditMode ()]
-public class Radar : MonoBehaviour
+public class RadarSystem : MonoBehaviour
 {
 	/* Textures */	
 	public Texture blip;
@@ -29,6 +29,7 @@ public class Radar : MonoBehaviour
 	public float mapScale = .3f; 
 	public int mapSizePercent = 15; // size of the radar in percentage of the screen
 	public bool checkAIscript = true;
+	[System.NonSerialized]public static bool showmap;
 	
 	public string enemyTag = "Enemy";
 	public string playerTag = "Capsule";

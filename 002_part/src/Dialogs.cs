@@ -1,0 +1,7 @@
+public enum Dialogs
+{
+	Success,
+	Crashed,
+	TimeOver,
+	Paused
+}

@@ -1,0 +1,6 @@
+// Replacement for Unity's Standard Assets FirstPersonControl: the game only turns it on.
+using UnityEngine;
+
+public class FirstPersonControl : MonoBehaviour
+{
+}

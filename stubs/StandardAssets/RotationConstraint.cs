@@ -1,0 +1,6 @@
+// Replacement for Unity's Standard Assets RotationConstraint: the game only names its type.
+using UnityEngine;
+
+public class RotationConstraint : MonoBehaviour
+{
+}
