@@ -30,8 +30,19 @@ public sealed class Play
 	// What the last frame drew, as the command screen prints it.
 	public string Screen()
 	{
+		return Printed("screen");
+	}
+
+	// The active objects, as the command objects prints them.
+	public string Objects()
+	{
+		return Printed("objects");
+	}
+
+	public string Printed(string command)
+	{
 		int start = output.ToString().Length;
-		session.Run("screen");
+		session.Run(command);
 		return output.ToString().Substring(start);
 	}
 }
