@@ -116,7 +116,7 @@ public static class Scenes
 
 		GameObject eye = Make("Main Camera", new Vector3(0, 0.6f, 0), player.transform, "MainCamera");
 		Camera camera = eye.AddComponent<Camera>();
-		Box(eye, Vector3.one * 0.5f, Vector3.zero);
+		Box(eye, new Vector3(1, 2, 1), Vector3.zero);
 		looktarget lockOn = eye.AddComponent<looktarget>();
 		lockOn.TargetLockOnTexture = Tex("lock_on");
 		lockOn.CurrentCamera = camera;
@@ -272,7 +272,8 @@ public static class Scenes
 			ai.playerHit1 = hit; ai.zombieAttack1 = Sound("sniper_attack1"); ai.zombieAttack2 = Sound("sniper_attack2");
 			ai.idleAnim = idle; ai.pointingGunAnim = pointing; ai.fireReadyAnim = fireReady; ai.attackAnim = attack;
 			ai.dyingOnBackAnim = onBack; ai.dyingOnBeltAnim = onBelt;
-			ai.playerForDist = player.transform; ai.enemyForDist = enemy.transform; ai.sniperOutRange = 15;
+			ai.playerForDist = player.transform; ai.sniperOutRange = 15;
+			ai.enemyForDist = Make("lookout", new Vector3(0, 0, -10), enemy.transform).transform;
 		}
 		else if (tag == "TankBody")
 		{

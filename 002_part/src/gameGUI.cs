@@ -131,6 +131,8 @@ public class gameGUI : MonoBehaviour
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 			ispaused=true;
+			Test.ispaused=true;
+			pauseTime=(int)Time.timeSinceLevelLoad;
 			stopescene=true;
 			RadarSystem.showmap=true;
 	        }

@@ -50,6 +50,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static string pendingScene;
+        private static long frames, levelFrames;
 
         // Starts afresh: time 0, no objects, the given screen and platform, PlayerPrefs read from PrefsFile.
         public static void Reset(int screenWidth = 800, int screenHeight = 480, RuntimePlatform platform = RuntimePlatform.Android)
@@ -69,6 +70,7 @@ namespace UnityEngine
             Screen.height = screenHeight;
             Application.platform = platform;
             Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0f;
+            frames = 0;
             Time.timeScale = 1f;
             Input.Reset();
             Physics.Reset();
@@ -114,6 +116,7 @@ namespace UnityEngine
             Application.loadedLevelName = name;
             Application.loadedLevel = sceneNames.FirstOrDefault(p => p.Value == name, new KeyValuePair<int, string>(-1, name)).Key;
             Time.timeSinceLevelLoad = 0f;
+            levelFrames = 0;
             Output("Loaded scene " + Application.loadedLevel + " \"" + name + "\"");
             building = true;
             try
@@ -142,8 +145,8 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = FrameStep;
-            Time.time += FrameStep;
-            Time.timeSinceLevelLoad += FrameStep;
+            Time.time = (float)(++frames * (double)FrameStep);
+            Time.timeSinceLevelLoad = (float)(++levelFrames * (double)FrameStep);
             Input.BeginFrame();
             foreach (MonoBehaviour m in Behaviours())
                 if (!m.awoken)
