@@ -27,7 +27,7 @@ namespace UnityEngine
         public string name { get; internal set; }
         public float speed = 1f;
         public int layer;
-        public float time;
+        internal float time;
         internal bool playing;
     }
 

@@ -50,11 +50,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);
@@ -92,10 +87,6 @@ namespace UnityEngine
         internal bool prefab;
         internal readonly List<Component> components = new List<Component>();
         public readonly Transform transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -288,7 +279,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-        public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
@@ -330,7 +320,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 localPos;
         private Quaternion localRot = Quaternion.identity;
@@ -386,8 +376,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
@@ -423,11 +411,6 @@ namespace UnityEngine
         public Transform FindChild(string name)
         {
             return children.FirstOrDefault(c => c.name == name);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToList().GetEnumerator();
         }
     }
 

@@ -64,7 +64,7 @@ namespace UnityEngine
             }
             foreach (Collider c in hits)
             {
-                ControllerColliderHit hit = new ControllerColliderHit { controller = this, collider = c, point = c.transform.position };
+                ControllerColliderHit hit = new ControllerColliderHit { collider = c };
                 foreach (MonoBehaviour m in gameObject.components.OfType<MonoBehaviour>().ToList())
                     EngineHost.Call(m, "OnControllerColliderHit", hit);
             }
@@ -74,33 +74,25 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public CharacterController controller { get; internal set; }
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        public Collider thisCollider { get; internal set; }
         public Collider otherCollider { get; internal set; }
     }
 
     public class Collision
     {
         public ContactPoint[] contacts { get; internal set; }
-        public Collider collider { get { return contacts[0].otherCollider; } }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Rigidbody : Component
@@ -222,7 +214,7 @@ namespace UnityEngine
                     Vector3 normal = Vector3.zero;
                     float s = -Math.Sign(axis == 0 ? d.x : axis == 1 ? d.y : d.z);
                     normal = axis == 0 ? new Vector3(s, 0, 0) : axis == 1 ? new Vector3(0, s, 0) : new Vector3(0, 0, s);
-                    hitInfo = new RaycastHit { point = origin + d * near, normal = normal, distance = near, collider = c };
+                    hitInfo = new RaycastHit { point = origin + d * near, normal = normal, collider = c };
                 }
             }
             return hitInfo.collider != null;
@@ -279,7 +271,7 @@ namespace UnityEngine
         {
             if (self.destroyed)
                 return;
-            Collision collision = new Collision { contacts = new[] { new ContactPoint { point = point, thisCollider = self, otherCollider = other } } };
+            Collision collision = new Collision { contacts = new[] { new ContactPoint { point = point, otherCollider = other } } };
             foreach (MonoBehaviour m in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                 if (m.enabled)
                     EngineHost.Call(m, "OnCollisionEnter", collision);

@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         public Vector2 position { get; internal set; }
         public TouchPhase phase { get; internal set; }
-        public int fingerId { get; internal set; }
     }
 
     public static class Input
@@ -89,10 +88,10 @@ namespace UnityEngine
             keysDown.UnionWith(pendingKeys);
             pendingKeys.Clear();
             foreach (Finger f in fingers)
-                f.touch = new Touch { position = f.touch.position, phase = TouchPhase.Stationary, fingerId = f.touch.fingerId };
+                f.touch = new Touch { position = f.touch.position, phase = TouchPhase.Stationary };
             foreach (Finger f in newFingers)
             {
-                f.touch = new Touch { position = f.touch.position, phase = TouchPhase.Began, fingerId = fingers.Count };
+                f.touch = new Touch { position = f.touch.position, phase = TouchPhase.Began };
                 f.until += Time.time - EngineHost.FrameStep * 1.5f;
                 fingers.Add(f);
             }
