@@ -235,6 +235,7 @@ public static class Scenes
 		enemy.transform.rotation = Quaternion.LookRotation(-enemy.transform.position);
 		Vector3 size = tag == "TankBody" ? new Vector3(3, 3, 4) : new Vector3(1, 1.8f, 1);
 		Box(enemy, size, new Vector3(0, size.y / 2, 0));
+		enemy.AddComponent<Rigidbody>().isKinematic = tag == "Untagged";
 		enemy.AddComponent<AudioSource>();
 		Transform model = Make("model", Vector3.zero, enemy.transform).transform;
 		Make("targeraim", new Vector3(0, 1.5f, 0), enemy.transform);
@@ -247,7 +248,6 @@ public static class Scenes
 		AudioClip hit = Sound("player_hit");
 		if (tag == "StaticEnemyRifle" || tag == "StaticEnemyGun")
 		{
-			enemy.AddComponent<Rigidbody>();
 			Animate(model.gameObject, idle, pointing, fireSitting, onBack, onBelt);
 			StaticEnemyAI1 ai = enemy.AddComponent<StaticEnemyAI1>();
 			ai.model = model; ai.bullet = bullet.transform; ai.bulletPosition = muzzle; ai.flame = flame; ai.flamePos = muzzle;
@@ -256,7 +256,6 @@ public static class Scenes
 		}
 		else if (tag == "PatrolEnemy")
 		{
-			enemy.AddComponent<Rigidbody>();
 			Animate(model.gameObject, run, fireSitting, onBack, onBelt);
 			petrolbehvoiur ai = enemy.AddComponent<petrolbehvoiur>();
 			ai.model = model; ai.bullet = bullet.transform; ai.bulletPosition = muzzle; ai.flame = flame; ai.flamePos = muzzle;
@@ -265,7 +264,6 @@ public static class Scenes
 		}
 		else if (tag == "SniperEnemy" || tag == "SniperLyingEnemy")
 		{
-			enemy.AddComponent<Rigidbody>();
 			Animate(model.gameObject, idle, pointing, fireReady, attack, onBack, onBelt);
 			SniperEnemyAI ai = enemy.AddComponent<SniperEnemyAI>();
 			ai.model = model; ai.bullet = bullet.transform; ai.bulletPosition = muzzle; ai.flame = flame; ai.flamePos = muzzle;
@@ -277,7 +275,6 @@ public static class Scenes
 		}
 		else if (tag == "TankBody")
 		{
-			enemy.AddComponent<Rigidbody>();
 			model.gameObject.AddComponent<Animator>();
 			TankEnemies ai = enemy.AddComponent<TankEnemies>();
 			ai.model = model; ai.bullet = bullet.transform; ai.bulletPosition = muzzle; ai.flame = flame; ai.flamePos = muzzle;

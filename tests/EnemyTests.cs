@@ -138,15 +138,18 @@ public class EnemyTests
 		Assert.Contains("muzzleFlame(Clone)", play.Objects());
 	}
 
-	// E3: fire-ready only inside the activation distance; a dead player sends it idle.
+	// E3: fire-ready, then pointing nearer, only inside the activation distance; a dead player sends it idle.
 	[Fact]
-	public void SniperGetsFireReadyInsideActivationAndIdlesForADeadPlayer()
+	public void SniperGetsFireReadyThenPointingInsideActivationAndIdlesForADeadPlayer()
 	{
 		Play play = new Play("1").Do("wait 0.1");
 		Assert.False(Plays("Sniper", "fireReady"));
 		Move(52, -30); // 20 from the sniper
 		play.Do("wait 0.1");
 		Assert.True(Plays("Sniper", "fireReady"));
+		Move(60.62f, -35); // 10 from the sniper, 20 from its lookout
+		play.Do("wait 0.1");
+		Assert.True(Plays("Sniper", "pointing"));
 		Move(66.68f, -38.5f);
 		play.Do("wait 0.3");
 		PlayerProperties.playerHealth = 0;
