@@ -211,9 +211,8 @@ namespace UnityEngine
                 if (near > 0f && near <= far && near <= best)
                 {
                     best = near;
-                    Vector3 normal = Vector3.zero;
                     float s = -Math.Sign(axis == 0 ? d.x : axis == 1 ? d.y : d.z);
-                    normal = axis == 0 ? new Vector3(s, 0, 0) : axis == 1 ? new Vector3(0, s, 0) : new Vector3(0, 0, s);
+                    Vector3 normal = axis == 0 ? new Vector3(s, 0, 0) : axis == 1 ? new Vector3(0, s, 0) : new Vector3(0, 0, s);
                     hitInfo = new RaycastHit { point = origin + d * near, normal = normal, collider = c };
                 }
             }
