@@ -102,7 +102,7 @@ public static class Scenes
 		GameObject flame = Prefab("muzzleFlame");
 		Texture2D blood = Tex("blood");
 
-		GameObject player = Make("Player", new Vector3(0, 1.05f, 0), null, "Player");
+		GameObject player = Make("Player", new Vector3(0, 1f, 0), null, "Player");
 		PlayerFire fire = player.AddComponent<PlayerFire>();
 		CharacterController character = player.GetComponent<CharacterController>();
 		character.height = 4f;

@@ -15,7 +15,7 @@ public class EnemyTests
 		}
 	}
 
-	// Starts the level and puts the player at x, z (the player's pivot stands 1.05 above the ground).
+	// Starts the level and puts the player at x, z (the player's pivot stands 1 above the ground).
 	static Play At(string level, float x, float z)
 	{
 		Play play = new Play(level).Do("wait 0.1");
@@ -25,7 +25,7 @@ public class EnemyTests
 
 	static void Move(float x, float z)
 	{
-		GameObject.Find("Player").transform.position = new Vector3(x, 1.05f, z);
+		GameObject.Find("Player").transform.position = new Vector3(x, 1f, z);
 	}
 
 	static float Health
@@ -224,6 +224,10 @@ public class EnemyTests
 		objects = play.Objects();
 		Assert.DoesNotContain("bullet(Clone)", objects);
 		Assert.Contains("explosion(Clone)", objects);
+		// The lying sniper's bullets meet the ground near (37.4, 0, -64.8): the burst stands there.
+		new Play("1").Do("set LyingSniper SniperEnemyAI sniperOutRange 95", "set LyingSniper SniperEnemyAI attackDist 85",
+			"set LyingSniper SniperEnemyAI enemyActivationDistance 100", "wait 0.5");
+		Assert.InRange(Vector3.Distance(GameObject.Find("explosion(Clone)").transform.position, new Vector3(37.4f, 0, -64.8f)), 0f, 0.3f);
 	}
 
 	// E7
@@ -256,7 +260,7 @@ public class EnemyTests
 		Assert.Contains("texture (x:72.00, y:432.00, width:6.00, height:6.00) blip", screen);
 		Assert.Contains("texture (x:60.00, y:411.21, width:6.00, height:6.00) blip_sniper", screen);
 		radar.centerObject = GameObject.Find("Tank").transform;
-		Assert.Contains("texture (x:48.00, y:407.99, width:6.00, height:6.00) blip_player", Lines(play.Do("wait 0.02").Screen()));
+		Assert.Contains("texture (x:48.00, y:408.00, width:6.00, height:6.00) blip_player", Lines(play.Do("wait 0.02").Screen()));
 		Move(0, 150);
 		Assert.DoesNotContain("blip_player", play.Do("wait 0.02").Screen());
 	}

@@ -19,7 +19,7 @@ public class LevelTests
 	static Play NearSoldier()
 	{
 		Play play = new Play("1").Do("wait 1.1");
-		GameObject.Find("Player").transform.position = new Vector3(-50, 1.05f, -69.3f);
+		GameObject.Find("Player").transform.position = new Vector3(-50, 1f, -69.3f);
 		return play.Do("wait 0.1");
 	}
 
@@ -28,7 +28,7 @@ public class LevelTests
 	public void HudShowsJumpPauseHealthBarAndKills()
 	{
 		Play play = new Play("1").Do("wait 0.1", "touch 740 200", "wait 0.02");
-		Assert.Equal(1.1, GameObject.Find("Player").transform.position.y, 3);
+		Assert.Equal(1.05, GameObject.Find("Player").transform.position.y, 3);
 		string screen = play.Screen();
 		Assert.Contains("height:72.00) jump_pressed", screen);
 		Assert.Contains("width:30.00, height:30.00) pause", screen);
@@ -40,6 +40,8 @@ public class LevelTests
 		Assert.Contains("height:72.00) jump\n", screen);
 		Assert.Contains("width:64.63, height:-12.00) clockFG", screen);
 		Assert.Contains("\"    2/5\"", screen);
+		play.Do("wait 0.3");
+		Assert.Equal(1.0, GameObject.Find("Player").transform.position.y, 2);
 	}
 
 	// L2
@@ -125,7 +127,7 @@ public class LevelTests
 	public void TankInRangeDrainsHealthToTheCrashedDialog()
 	{
 		Play play = new Play("4").Do("wait 0.02");
-		GameObject.Find("Player").transform.position = new Vector3(0, 1.05f, -40);
+		GameObject.Find("Player").transform.position = new Vector3(0, 1f, -40);
 		play.Do("wait 1");
 		Assert.Equal(900f, Test.player_health);
 		Assert.DoesNotContain("failed_logo", play.Screen());

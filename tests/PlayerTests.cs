@@ -204,7 +204,7 @@ public class PlayerTests
 		play.Do("axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 0.02");
 		Assert.Equal(900f, PlayerProperties.playerHealth);
 		Assert.DoesNotContain("HealthBox", play.Objects());
-		GameObject.Find("Player").transform.position = new Vector3(0, 1.05f, 0);
+		GameObject.Find("Player").transform.position = new Vector3(0, 1f, 0);
 		play.Do("axis Vertical 1", "wait 1", "axis Vertical 0", "wait 6.5");
 		Assert.False(Prison1.released);
 		play.Do("wait 1");
@@ -218,7 +218,7 @@ public class PlayerTests
 	{
 		Play play = new Play("6").Do("click 400 240", "wait 0.02", "axis Horizontal 1", "wait 1", "axis Horizontal 0");
 		Assert.Equal(999f, PlayerProperties.playerHealth);
-		GameObject.Find("Player").transform.position = new Vector3(0, 1.05f, 0);
+		GameObject.Find("Player").transform.position = new Vector3(0, 1f, 0);
 		play.Do("axis Vertical 1", "wait 1", "axis Vertical 0", "wait 1");
 		Assert.Contains("Gril [Untagged] (5.0, 1.0, 20.0)", play.Objects());
 		Assert.True(GameObject.Find("Player").GetComponent<Prison1>().open);

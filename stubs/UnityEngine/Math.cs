@@ -24,6 +24,7 @@ namespace UnityEngine
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
 
+        public float this[int index] => index == 0 ? x : index == 1 ? y : z;
         public float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 

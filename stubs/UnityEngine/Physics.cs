@@ -33,6 +33,17 @@ namespace UnityEngine
             Vector3 a0 = Min(offset), a1 = Max(offset), b0 = other.Min(Vector3.zero), b1 = other.Max(Vector3.zero);
             return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
         }
+
+        // The fraction of a move that brings this box a skin short of another that it does not yet overlap.
+        internal float Reach(Collider other, Vector3 motion)
+        {
+            Vector3 a0 = Min(Vector3.zero), a1 = Max(Vector3.zero), b0 = other.Min(Vector3.zero), b1 = other.Max(Vector3.zero);
+            float reach = 0f;
+            for (int i = 0; i < 3; i++)
+                if (motion[i] != 0f)
+                    reach = Math.Max(reach, motion[i] > 0f ? (b0[i] - a1[i]) / motion[i] : (b1[i] - a0[i]) / motion[i]);
+            return Math.Max(0f, reach - 0.001f / motion.magnitude);
+        }
     }
 
     public class BoxCollider : Collider
@@ -53,7 +64,8 @@ namespace UnityEngine
         internal override Vector3 Center { get { return center; } }
         internal override Vector3 Extents { get { return new Vector3(radius, height / 2, radius); } }
 
-        // Moves unless the move runs into colliders; each of them is reported by OnControllerColliderHit.
+        // Moves until the move runs into colliders, stopping a skin short of the first; each of them is
+        // reported by OnControllerColliderHit.
         public CollisionFlags Move(Vector3 motion)
         {
             List<Collider> hits = Physics.Colliders().Where(c => Physics.Blocks(this, c) && Overlaps(c, motion) && !Overlaps(c, Vector3.zero)).ToList();
@@ -62,6 +74,7 @@ namespace UnityEngine
                 transform.position += motion;
                 return CollisionFlags.None;
             }
+            transform.position += motion * hits.Min(c => Reach(c, motion));
             foreach (Collider c in hits)
             {
                 ControllerColliderHit hit = new ControllerColliderHit { collider = c };
@@ -219,8 +232,9 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        // One physics step: each rigidbody falls and moves by its velocity, stopping at colliders on
-        // each axis; OnCollisionEnter goes to both sides when two colliders come to touch.
+        // One physics step: each rigidbody falls and moves by its velocity, stopping where it meets
+        // colliders on each axis; OnCollisionEnter goes to both sides, at the point where they meet,
+        // when two colliders come to touch.
         internal static void Step(float dt)
         {
             List<Collider> colliders = Colliders();
@@ -243,6 +257,7 @@ namespace UnityEngine
                         body.transform.position += step;
                         continue;
                     }
+                    body.transform.position += step * hit.Min(c => own.Reach(c, step));
                     body.velocity = i == 0 ? new Vector3(0, body.velocity.y, body.velocity.z) : i == 1 ? new Vector3(body.velocity.x, 0, body.velocity.z) : new Vector3(body.velocity.x, body.velocity.y, 0);
                     foreach (Collider c in hit)
                         now.Add(Pair(own, c));
@@ -254,11 +269,21 @@ namespace UnityEngine
                         now.Add(Pair(a, b));
             foreach ((Collider a, Collider b) in now.Where(p => !touching.Contains(p)).ToList())
             {
-                Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
+                Vector3 point = Meeting(a, b);
                 Send(a, b, point);
                 Send(b, a, point);
             }
             touching = now;
+        }
+
+        // Where two colliders meet: the midpoint of their centres, brought into the box that both span.
+        private static Vector3 Meeting(Collider a, Collider b)
+        {
+            Vector3 a0 = a.Min(Vector3.zero), a1 = a.Max(Vector3.zero), b0 = b.Min(Vector3.zero), b1 = b.Max(Vector3.zero);
+            float[] p = new float[3];
+            for (int i = 0; i < 3; i++)
+                p[i] = Math.Max(Math.Max(a0[i], b0[i]), Math.Min((a0[i] + a1[i] + b0[i] + b1[i]) / 4, Math.Min(a1[i], b1[i])));
+            return new Vector3(p[0], p[1], p[2]);
         }
 
         private static (Collider, Collider) Pair(Collider a, Collider b)
