@@ -87,12 +87,24 @@ public class EnemyTests
 	{
 		Play play = At("1", 30, 52); // 20 from the rifle soldier, 41 from the gun soldier
 		Assert.Contains("sound player_hit (x3)", play.Printed("wait 0.6"));
-		Assert.Equal(988f, Health, 2);
+		Assert.Equal(998.8f, Health, 2); // 0.4 a shot
 		Assert.True(Plays("RifleSoldier", "fireSitting"));
 		string objects = play.Objects();
 		Assert.Contains("bullet(Clone)", objects);
-		Assert.Contains("muzzleFlame(Clone)", objects);
+		Assert.Single(Lines(objects), line => line.StartsWith("muzzleFlame(Clone)"));
 		Assert.Contains(") blood", play.Screen());
+	}
+
+	// E2: aiming at a soldier makes none fire from beyond 30 or while paused.
+	[Fact]
+	public void AimedAtSoldiersHoldFireBeyond30AndWhilePaused()
+	{
+		Play play = new Play("1").Do("axis Mouse X 2", "wait 0.02", "axis Mouse X 0");
+		Assert.DoesNotContain("player_hit", play.Printed("wait 0.5"));
+		play.Do("click 15 15", "wait 0.02");
+		Move(30, 52);
+		Assert.DoesNotContain("player_hit", play.Printed("wait 0.5"));
+		Assert.Equal(1000f, Health);
 	}
 
 	// E2: after 15 rounds it holds fire (and drain) about 3 s.
@@ -113,7 +125,10 @@ public class EnemyTests
 		Play play = At("1", 30, 52).Do("wait 0.2");
 		Die("RifleSoldier");
 		play.Do("wait 0.02");
+		float health = Health;
 		Assert.DoesNotContain("player_hit", play.Printed("wait 1"));
+		Assert.Equal(health, Health);
+		Assert.DoesNotContain("blood", play.Screen());
 	}
 
 	// E2: the player's machine-gun fire must not hide the player from the enemies' rays.
@@ -123,7 +138,7 @@ public class EnemyTests
 		Play play = new Play("1").Do("wait 0.1", "touch 740 100", "wait 0.1");
 		Move(30, 52);
 		play.Do("wait 0.2");
-		Assert.Equal(996f, Health, 2);
+		Assert.Equal(999.6f, Health, 2);
 	}
 
 	// E3
@@ -135,7 +150,7 @@ public class EnemyTests
 		Assert.True(Plays("Sniper", "attack"));
 		Assert.Contains("target hited", output);
 		Assert.Contains("sound sniper_attack", output);
-		Assert.Contains("muzzleFlame(Clone)", play.Objects());
+		Assert.Single(Lines(play.Objects()), line => line.StartsWith("muzzleFlame(Clone)"));
 	}
 
 	// E3: fire-ready, then pointing nearer, only inside the activation distance; a dead player sends it idle.
@@ -167,9 +182,9 @@ public class EnemyTests
 		Assert.True(Plays("Patrol", "run"));
 		Move(60, 0);
 		Assert.Contains("target hited", play.Printed("wait 0.6"));
-		Assert.Equal(976f, Health, 2);
+		Assert.Equal(997.6f, Health, 2); // 0.8 a shot
 		Assert.True(Plays("Patrol", "fireSitting"));
-		Assert.Contains("muzzleFlame(Clone)", play.Objects());
+		Assert.Single(Lines(play.Objects()), line => line.StartsWith("muzzleFlame(Clone)")); // one spark, still burning
 		Assert.Contains(") blood", play.Screen());
 	}
 
@@ -181,7 +196,10 @@ public class EnemyTests
 		Die("Patrol");
 		play.Do("wait 0.02", "send Patrol followplayer");
 		Assert.Equal(80f, GameObject.Find("Patrol").transform.position.x, 3);
+		float health = Health;
 		Assert.DoesNotContain("player_hit", play.Printed("wait 0.5"));
+		Assert.Equal(health, Health);
+		Assert.DoesNotContain("blood", play.Screen());
 	}
 
 	// E5
@@ -194,11 +212,15 @@ public class EnemyTests
 		float health = Health;
 		play.Do("wait 0.02");
 		Assert.Equal(health - 2, Health, 3);
-		play.Do("wait 0.2");
+		play.Do("wait 0.1");
+		Assert.Equal(health - 2, Health, 3); // 2 a shot, 0.2 s apart
+		play.Do("wait 0.5");
 		Assert.Contains(") blood", play.Screen());
+		Assert.Single(Lines(play.Objects()), line => line.StartsWith("muzzleFlame(Clone)"));
 		Assert.InRange(GameObject.Find("Tank").GetComponent<TankEnemies>().model.eulerAngles.y, 300f, 359.9f);
 		play.Do("touch 740 100", "wait 1");
 		string objects = play.Objects();
+		Assert.Contains("tankEffect(Clone)", objects);
 		Assert.Contains("Tank [finish]", objects);
 		Assert.Contains(" Destroy", objects);
 		Assert.True(GameObject.Find("Tank").GetComponent<TankEnemies>().ISblast);

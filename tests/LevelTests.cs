@@ -42,6 +42,8 @@ public class LevelTests
 		Assert.Contains("\"    2/5\"", screen);
 		play.Do("wait 0.3");
 		Assert.Equal(1.0, GameObject.Find("Player").transform.position.y, 2);
+		play.Do("touch 740 200", "touch 100 100", "wait 0.02"); // another finger on the screen too
+		Assert.Equal(1.05, GameObject.Find("Player").transform.position.y, 2);
 	}
 
 	// L2
@@ -119,19 +121,21 @@ public class LevelTests
 		Assert.Contains("failed_logo", screen);
 		Assert.Contains(") menu", screen);
 		Assert.Contains("sound level_music", play.Output);
+		Assert.Contains("failed_logo", play.Do("key Escape", "wait 0.1").Screen());
 		Assert.Contains("Loaded scene 4 \"level4\"", Press(play, "396 272"));
 	}
 
-	// L4: a tank drains the one health value 2 a frame until the player dies
+	// L4: a tank drains the one health value 2 a shot until the player dies
 	[Fact]
 	public void TankInRangeDrainsHealthToTheCrashedDialog()
 	{
 		Play play = new Play("4").Do("wait 0.02");
 		GameObject.Find("Player").transform.position = new Vector3(0, 1f, -40);
 		play.Do("wait 1");
-		Assert.Equal(900f, Test.player_health);
+		Assert.Equal(990f, Test.player_health);
 		Assert.DoesNotContain("failed_logo", play.Screen());
-		Assert.Contains("failed_logo", play.Do("wait 9.1").Screen());
+		Test.player_health = 4;
+		Assert.Contains("failed_logo", play.Do("wait 1").Screen());
 		Assert.Contains("Loaded scene 0 \"menu\"", Press(play, "396 207"));
 	}
 

@@ -46,6 +46,8 @@ public class PlayerTests
 		Assert.Contains("sound metal_hit", play.Output);
 		play.Do("set Player PlayerFire SelWeapon 3", "send Player changeWeapon", "axis Mouse X -5", "wait 0.02", "axis Mouse X 0", "touch 740 100", "wait 0.02");
 		Assert.Equal("concreteEffect(Clone)", Last(play));
+		play.Do("axis Mouse X 4", "wait 0.02", "axis Mouse X 0", "wait 1", "touch 740 100", "wait 0.02");
+		Assert.Equal("tankEffect(Clone)", Last(play)); // metalblast
 	}
 
 	// P2
@@ -121,12 +123,18 @@ public class PlayerTests
 		play = new Play("1", prefs).Do("wait 0.02", "touch 740 100", "wait 0.02");
 		File.Delete(prefs);
 		Assert.Equal(1, Fire().SelWeapon);
-		Assert.True(GameObject.Find("Player").GetComponent<PlayerProperties>().GunTT.activeSelf);
+		PlayerProperties properties = GameObject.Find("Player").GetComponent<PlayerProperties>();
+		Assert.True(properties.GunTT.activeSelf);
+		Assert.False(properties.GunMachine.activeSelf);
 		Assert.Contains("sound pistol_shot", play.Output);
+		PlayerPrefs.SetInt("SelectedGun", 0); // no choice saved, as at the first launch: the machine gun
+		play.Do("send Player loadPlayerProperties");
+		Assert.True(properties.GunMachine.activeSelf);
+		Assert.False(properties.GunTT.activeSelf);
 		PlayerProperties.playerHealth = 10;
 		play.Do("set Player PlayerProperties playerAmmos 3", "send Player resetPlayerProperties");
 		Assert.Equal(1000f, PlayerProperties.playerHealth);
-		Assert.Equal(30, GameObject.Find("Player").GetComponent<PlayerProperties>().playerAmmos);
+		Assert.Equal(30, properties.playerAmmos);
 	}
 
 	// P6
@@ -155,6 +163,11 @@ public class PlayerTests
 		Assert.InRange(Camera.main.transform.eulerAngles.x, 1f, 1.3f);
 		play.Do("axis Mouse X 4", "wait 0.02", "axis Mouse X 0", "wait 0.02");
 		screen = play.Screen();
+		Assert.Contains("targetPointer", screen);
+		Assert.DoesNotContain("lock_on", screen);
+		play = new Play("1").Do("axis Mouse X 2", "wait 0.02", "axis Mouse X 0", "wait 0.02");
+		Camera.main.transform.Rotate(-30, 0, 0); // up at the sky: the ray meets nothing
+		screen = play.Do("wait 0.02").Screen();
 		Assert.Contains("targetPointer", screen);
 		Assert.DoesNotContain("lock_on", screen);
 	}

@@ -146,9 +146,9 @@ public partial class PlayerFire : MonoBehaviour
 
 	public AnimationClip hit2;
 
-	private float SW = Screen.width;
+	private float SW;
 
-	private float SH = Screen.height;
+	private float SH;
 
 	public GUISkin guiSkin;
 
@@ -223,6 +223,8 @@ public partial class PlayerFire : MonoBehaviour
 		Invoke("ForBirdsAudio", 1f);
 		Invoke("ForCrowAudio", 20f);
 		Invoke("ForWindCrossingAudio", 9f);
+		SW = Screen.width;
+		SH = Screen.height;
 		SelWeapon = WEAPON_GUN;
 		rectFire = new Rect(SW - SH * 0.237f, SH - SH * 0.9f, SH * 0.216f, SH * 0.216f);
 		SPlayerProperties.loadPlayerProperties();
@@ -577,14 +579,14 @@ public partial class PlayerFire : MonoBehaviour
 			if (tag == "metalblast")
 			{
 				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(tankeffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj);
+				UnityEngine.Object.Destroy(obj, 5f);
 				UnityEngine.Object.Destroy(hit.collider.gameObject, 5f);
 				return;
 			}
 			if (tag == "TankBody")
 			{
 				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(tankeffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj);
+				UnityEngine.Object.Destroy(obj, 5f);
 				UnityEngine.Object.Destroy(hit.collider.gameObject, 5f);
 				gameGUI.currentTankscore++;
 				return;

@@ -75,6 +75,7 @@ public class PlayerProperties : MonoBehaviour
 		{
 			SPlayerRotation.SelWeapon = 1;
 			GunTT.SetActive(true);
+			GunMachine.SetActive(false);
 		}
 		else if (PlayerPrefs.GetInt("SelectedGun") == 1)
 		{
@@ -85,6 +86,8 @@ public class PlayerProperties : MonoBehaviour
 		else
 		{
 			SPlayerRotation.SelWeapon = 2;
+			GunMachine.SetActive(true);
+			GunTT.SetActive(false);
 			PlayerPrefs.SetInt("SelectedGun", 1);
 			PlayerPrefs.Save();
 		}

@@ -49,8 +49,8 @@ public class Prison1 : MonoBehaviour
 		}else if (hit.collider.tag == "healthbox")
 		{
 			Destroy(hit.collider.gameObject);//delete thg
-			// Example: 700 becomes 1000, but 800 becomes 999 rather than 1100.
-			if(Test.player_health+300 <= 1000)
+			// Example: 600 becomes 900, but 800 becomes 999 rather than 1100.
+			if(Test.player_health+300 <= 999)
 				Test.player_health += 300;
 			else
 				Test.player_health = 999;

@@ -187,7 +187,7 @@ public class SniperEnemyAI : MonoBehaviour
 		}
         model.animation.Play(attackAnim.name);
 
-        Invoke("Spark", 0.5f);         
+        if (!IsInvoking("Spark")) Invoke("Spark", 0.5f);
 
         if (Time.time > stopMiniTankFireing)
         {
@@ -245,7 +245,7 @@ public class SniperEnemyAI : MonoBehaviour
         // Clone the explosion prefab so we can modify it.
         GameObject puff = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
 
-        Destroy(puff, 0.00000007f);
+        Destroy(puff, 1f);
 
 
         Invoke("Spark", 25);

@@ -95,7 +95,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 	public virtual void Update ()
 	{
 		Distanc = (int)Vector3.Distance(player.position,transform.position) ;
-		checkhit();
+		if(!gameGUI.stopescene && Distanc < 30) checkhit();
 
 		if(!gameGUI.stopescene)
 		{
@@ -177,6 +177,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 
 	public virtual void Attack()
 	{
+		if(!ismoving) return;
 		print ("attackk");
 		
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
@@ -204,7 +205,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 				Invoke("BulletFire", 0);
 				
 				//fire spark invoke
-				Invoke("Spark", 0.5f);
+				if(!IsInvoking("Spark")) Invoke("Spark", 0.5f);
 				
 				model.animation.Play(fireSittingAnim.name);
 				
@@ -216,7 +217,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 				Debug.DrawLine(transform.position, hit.point, Color.red);
 				Debug.DrawRay(hit.point, c, Color.green);
 				
-				PlayerProperties.playerHealth = PlayerProperties.playerHealth - 0.4f;
+				if(Time.time > nextFire) PlayerProperties.playerHealth = PlayerProperties.playerHealth - 0.4f;
 				isDrawBloodTexture = true;
 				
 			}
@@ -248,7 +249,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         // Clone the explosion prefab so we can modify it.
         GameObject puff = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
 
-        Destroy(puff, 0.000007f);
+        Destroy(puff, 1f);
 
 
         Invoke("Spark", 25);

@@ -125,7 +125,7 @@ public class TankEnemies : MonoBehaviour
 
             }
 
-            Invoke("Spark", 0.5f);
+            if (!IsInvoking("Spark")) Invoke("Spark", 0.5f);
             isZombieRun = false;
 
             Vector3 b = player.position - transform.position;
@@ -141,7 +141,7 @@ public class TankEnemies : MonoBehaviour
                 Debug.DrawRay(hit.point, i, Color.green);
                 if (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
                 {
-                    PlayerProperties.playerHealth = PlayerProperties.playerHealth - 2;
+                    if (Time.time > stopMiniTankFireing && Time.time > nextFire) PlayerProperties.playerHealth = PlayerProperties.playerHealth - 2;
                     isDrawBloodTexture = true;
                 }
             }
@@ -166,7 +166,7 @@ public class TankEnemies : MonoBehaviour
             // Clone the explosion prefab so we can modify it.
             GameObject puff = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
 
-            Destroy(puff, 0.000007f);
+            Destroy(puff, 1f);
 
             
         Invoke("Spark", 25);

@@ -9,8 +9,8 @@ public class gameGUI : MonoBehaviour
 	private int btnHealthHeight;
 	private int btnHealthY;
 	private int btnHealthX;
-	private float SW = Screen.width;
-	private float SH = Screen.height;
+	private float SW;
+	private float SH;
 	private Texture clockBG;
 	private Texture clockFG;
 	public static int currentscore;
@@ -89,6 +89,8 @@ public class gameGUI : MonoBehaviour
 		currentscore = 0;
 		currentTankscore=0;
 		currentHealth = 100;
+		SW = Screen.width;
+		SH = Screen.height;
 		btnHealthWidth = (int)(SH * 0.332f);
 		btnHealthHeight = (int)(SH * 0.043f);
 		btnHealthY = (int)(SH * 0.02f);
@@ -128,7 +130,7 @@ public class gameGUI : MonoBehaviour
 	w=Screen.width;
 	h=Screen.height;
 	timer=startTime;
-			if(Input.GetKeyDown(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape) && kill==false && timeOver==false && levelcomplet==false && ispaused==false)
 			{
 			ispaused=true;
 			Test.ispaused=true;
@@ -143,7 +145,7 @@ public class gameGUI : MonoBehaviour
 	        pos.y=Screen.height-pos.y;
 	        
 	        if(jump_rect.Contains(pos))
-	     if( Input.GetTouch(t).phase == TouchPhase.Began)   isjump=true; else isjump=false;
+	     if( Input.GetTouch(t).phase == TouchPhase.Began)   {isjump=true; break;} else isjump=false;
 			else isjump=false;       
 	    }  } 
 	    else    {      isjump=false;   }

@@ -21,10 +21,10 @@ public class looktarget : MonoBehaviour {
 	public	void  Update (){
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f,0.5f,0));//screen middle point
 		RaycastHit hit = new RaycastHit();
-		if(Physics.Raycast(ray,out hit))//range infinity
-			if(hit.collider.tag=="StaticEnemyGun"||
+		if(Physics.Raycast(ray,out hit)&&//range infinity
+			(hit.collider.tag=="StaticEnemyGun"||
 			   hit.collider.tag=="StaticEnemyRifle"||
-			   hit.collider.tag=="SniperLyingEnemy"){//tag "enemy"
+			   hit.collider.tag=="SniperLyingEnemy")){//tag "enemy"
 			print("hited");
 			target=hit.collider.gameObject;
 			point=target.transform.FindChild("targeraim").gameObject;

@@ -138,6 +138,7 @@ public virtual void OnGUI()
 }
 
 public virtual void Attack () {
+	if(ismoving==false) return;
 	gameObject.rigidbody.useGravity=true;
 		
 		// Turns toward the player, then zeroes pitch and roll so the model only turns about the
@@ -148,8 +149,8 @@ public virtual void Attack () {
 				Invoke("BulletFire", 0);
 			}
 		
-		// Each Attack call schedules another Spark 0.5 s later.
-		Invoke("Spark", 0.5f);
+		// Attack schedules a Spark 0.5 s later unless one is already pending.
+		if(!IsInvoking("Spark")) Invoke("Spark", 0.5f);
 		
 		model.animation.Play(fireSittingAnim.name);
 		
@@ -158,15 +159,14 @@ public virtual void Attack () {
 		Vector3 fwd=player.position-transform.position;
 	   
 		RaycastHit hit;
-		// The ray starts 0.16 above the pivot. The drain happens per frame, so at 60 fps a visible
-		// player loses 0.8*60 = 48 health per second.
+		// The ray starts 0.16 above the pivot. A visible player loses 0.8 for each bullet fired.
 		if (Physics.Raycast (transform.position + new Vector3(0, 0.16f, 0), fwd, out hit)) {
 			Vector3 point = hit.point - transform.position;
 			Vector3 direction = Vector3.Reflect(point, hit.normal);
 			Debug.DrawLine (transform.position, hit.point, Color.red);
 			Debug.DrawRay (hit.point, direction, Color.green);
 			if(hit.collider.tag == "Player"||hit.collider.tag == "MainCamera"){
-				PlayerProperties.playerHealth -= 0.8f;
+				if(Time.time>stopMiniTankFireing && Time.time>nextFire) PlayerProperties.playerHealth -= 0.8f;
 				isDrawBloodTexture=true;
 				
 			}
@@ -207,7 +207,7 @@ public virtual void ForDrawingBloodTexture () {
 public virtual void Spark () {
 	if(ISpark==true){
 		GameObject petrolBlast = (GameObject)Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
-		Destroy(petrolBlast,0.000007f);
+		Destroy(petrolBlast,1f);
 		Invoke("Spark", 25);
 	}
 }

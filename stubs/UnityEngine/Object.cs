@@ -307,6 +307,11 @@ namespace UnityEngine
             EngineHost.invokes.RemoveAll(p => p.target == this && p.method == methodName);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return EngineHost.invokes.Exists(p => p.target == this && p.method == methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Coroutine c = new Coroutine { owner = this, routine = routine };
