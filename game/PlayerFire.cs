@@ -502,47 +502,47 @@ public partial class PlayerFire : MonoBehaviour
 			}
 			if (tag == "Metal")
 			{
-				GameObject obj2 = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj2, 1f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 1f);
 				AudioSource.PlayClipAtPoint(metalSound, transform.position);
 				return;
 			}
 			if (tag == "metalblast")
 			{
-				GameObject obj3 = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj3, 1f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 1f);
 				AudioSource.PlayClipAtPoint(metalSound, transform.position);
 				return;
 			}
 			if (tag == "TankBody")
 			{
-				GameObject obj4 = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj4, 1f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(metalEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 1f);
 				AudioSource.PlayClipAtPoint(metalSound, transform.position);
 				return;
 			}
 			if (tag == "Concrete")
 			{
-				GameObject obj5 = (GameObject)UnityEngine.Object.Instantiate(concreteEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj5, 2f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(concreteEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 2f);
 				return;
 			}
 			if (tag == "wood")
 			{
-				GameObject obj6 = (GameObject)UnityEngine.Object.Instantiate(woodEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj6, 2f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(woodEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 2f);
 				return;
 			}
 			if (tag == "Building")
 			{
-				GameObject obj7 = (GameObject)UnityEngine.Object.Instantiate(concreteEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj7, 0.7f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(concreteEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 0.7f);
 				return;
 			}
 			if (tag == "Dirt")
 			{
-				GameObject obj8 = (GameObject)UnityEngine.Object.Instantiate(dirtEffect, hit.point, base.transform.rotation);
-				UnityEngine.Object.Destroy(obj8, 1f);
+				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(dirtEffect, hit.point, base.transform.rotation);
+				UnityEngine.Object.Destroy(obj, 1f);
 				return;
 			}
 			if (tag == "Health")

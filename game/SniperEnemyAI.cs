@@ -28,7 +28,7 @@ public class SniperEnemyAI : MonoBehaviour
 	float nextFire;
 	float fireRate = 0.2f;
 	float bulletSpeed = 10.0f;
-	int stopMiniTankFireing;
+	int fireResumeTime;
 	int countBullets = 0;
 	bool isMachineFire = false;
 	
@@ -189,7 +189,7 @@ public class SniperEnemyAI : MonoBehaviour
 
         if (!IsInvoking("Spark")) Invoke("Spark", 0.5f);
 
-        if (Time.time > stopMiniTankFireing)
+        if (Time.time > fireResumeTime)
         {
 
             Invoke("BulletFire", 0);
@@ -211,8 +211,8 @@ public class SniperEnemyAI : MonoBehaviour
 	
 	public virtual void ZombieHitPlayer()
 	{
-		int AttackAnims = Random.Range(0,2);
-		if(AttackAnims == 0)
+		int attackSound = Random.Range(0,2);
+		if(attackSound == 0)
 		{
 			audio.PlayOneShot(zombieAttack1, 2);
 		}
@@ -282,7 +282,7 @@ public class SniperEnemyAI : MonoBehaviour
 			if(countBullets > 14)
 			{
 				countBullets = 0;
-				stopMiniTankFireing = (int)(3 + Time.time);
+				fireResumeTime = (int)(3 + Time.time);
 				
 				
 				isMachineFire = false;

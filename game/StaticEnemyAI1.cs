@@ -31,7 +31,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 	float nextFire;
 	float fireRate = 0.2f;
 	float bulletSpeed = 5.0f;
-	int stopMiniTankFireing;
+	int fireResumeTime;
 	int countBullets = 0;
 	bool isMachineFire = false;
 	
@@ -188,7 +188,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 		
 		Vector3 direction = new Vector3();
 		
-		if(Time.time > stopMiniTankFireing)
+		if(Time.time > fireResumeTime)
 		{
 			direction = player.position - transform.position;
 		}
@@ -211,11 +211,11 @@ public class StaticEnemyAI1 : MonoBehaviour
 				
 				isZombieRun = false;
 				
-				Vector3 b = hit.point - transform.position;
-				Vector3 c = Vector3.Reflect(b, hit.normal);
+				Vector3 point = hit.point - transform.position;
+				Vector3 reflected = Vector3.Reflect(point, hit.normal);
 				
 				Debug.DrawLine(transform.position, hit.point, Color.red);
-				Debug.DrawRay(hit.point, c, Color.green);
+				Debug.DrawRay(hit.point, reflected, Color.green);
 				
 				if(Time.time > nextFire) PlayerProperties.playerHealth = PlayerProperties.playerHealth - 0.4f;
 				isDrawBloodTexture = true;
@@ -288,8 +288,8 @@ public class StaticEnemyAI1 : MonoBehaviour
 				isMachineFire = true;
 				
 				
-				var tergate = (player).transform.position + (Vector3.up*-1.2f);
-				Quaternion rot =  Quaternion.LookRotation(tergate - (transform.position));
+				var target = (player).transform.position + (Vector3.up*-1.2f);
+				Quaternion rot =  Quaternion.LookRotation(target - (transform.position));
 				Transform clone = Instantiate(bullet, bulletPosition.position, rot) as Transform;
 				
 				Physics.IgnoreCollision(clone.collider, collider, true);
@@ -303,7 +303,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 				if(countBullets > 14)
 				{
 					countBullets = 0;
-					stopMiniTankFireing = (int)(3 + Time.time);
+					fireResumeTime = (int)(3 + Time.time);
 					
 					
 					isMachineFire = false;

@@ -22,7 +22,7 @@ public class TankEnemies : MonoBehaviour
     float nextFire;
     float fireRate = 0.2f;
     float bulletSpeed = 5.0f;
-    int stopMiniTankFireing;
+    int fireResumeTime;
     int countBullets = 0;
     bool isMachineFire = false;
 
@@ -118,7 +118,7 @@ public class TankEnemies : MonoBehaviour
             model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - transform.position), Time.deltaTime * 3);
             model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 
-            if (Time.time > stopMiniTankFireing)
+            if (Time.time > fireResumeTime)
             {
 
                 Invoke("BulletFire", 0);
@@ -128,20 +128,20 @@ public class TankEnemies : MonoBehaviour
             if (!IsInvoking("Spark")) Invoke("Spark", 0.5f);
             isZombieRun = false;
 
-            Vector3 b = player.position - transform.position;
+            Vector3 fwd = player.position - transform.position;
 
 
             RaycastHit hit = new RaycastHit();
-            if (Physics.Raycast(transform.position + new Vector3(0, 0.5f, 0), b, out hit))
+            if (Physics.Raycast(transform.position + new Vector3(0, 0.5f, 0), fwd, out hit))
             {
-                Vector3 h = hit.point - transform.position;
-                Vector3 i = Vector3.Reflect(h, hit.normal);
+                Vector3 point = hit.point - transform.position;
+                Vector3 direction = Vector3.Reflect(point, hit.normal);
 
                 Debug.DrawLine(transform.position, hit.point, Color.red);
-                Debug.DrawRay(hit.point, i, Color.green);
+                Debug.DrawRay(hit.point, direction, Color.green);
                 if (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
                 {
-                    if (Time.time > stopMiniTankFireing && Time.time > nextFire) PlayerProperties.playerHealth = PlayerProperties.playerHealth - 2;
+                    if (Time.time > fireResumeTime && Time.time > nextFire) PlayerProperties.playerHealth = PlayerProperties.playerHealth - 2;
                     isDrawBloodTexture = true;
                 }
             }
@@ -221,8 +221,8 @@ public class TankEnemies : MonoBehaviour
                 isMachineFire = true;
 
 
-                var tergate = (player).transform.position;
-                Quaternion rot = Quaternion.LookRotation(tergate - (transform.position));
+                var target = (player).transform.position;
+                Quaternion rot = Quaternion.LookRotation(target - (transform.position));
                 Transform clone = Instantiate(bullet, bulletPosition.position, rot) as Transform;
 
                 clone.rigidbody.velocity = transform.TransformDirection(new Vector3(-4, 0, bulletSpeed + 150)); //here the x is left-right
@@ -237,7 +237,7 @@ public class TankEnemies : MonoBehaviour
                 if (countBullets > 14)
                 {
                     countBullets = 0;
-                    stopMiniTankFireing = (int)(3 + Time.time);
+                    fireResumeTime = (int)(3 + Time.time);
 
 
                     isMachineFire = false;

@@ -31,7 +31,7 @@ public class Test : MonoBehaviour {
     public float fireRate;
 
     private LayerMask mask;
-	private Vector3 temp;
+	private Vector3 rayOrigin;
     public float maxDistance;
     
     
@@ -49,8 +49,8 @@ public class Test : MonoBehaviour {
 		player_health = 1000;
         // The ray origin is taken once, 2 units above the start position, so it stays put if the
         // enemy moves.
-        temp = transform.position;
-		temp.y = temp.y + 2f;
+        rayOrigin = transform.position;
+		rayOrigin.y = rayOrigin.y + 2f;
         isDrawBloodTexture = false;
 		// Excludes only layer 9 from the raycast, so any other layer can block the ray.
 		mask = ~(1<<playerlayer);
@@ -116,7 +116,7 @@ public class Test : MonoBehaviour {
        }
        RaycastHit hit;
 
-       if (Physics.Raycast(temp, transform.forward, out hit, 200.0f, mask)) {
+       if (Physics.Raycast(rayOrigin, transform.forward, out hit, 200.0f, mask)) {
            {
                
 

@@ -44,7 +44,7 @@ public class gameGUI : MonoBehaviour
 	public Texture2D level5_e;
 	public Texture2D level6_s;
 	public Texture2D level6_e;
-	private bool ishyzpAds = true;
+	private bool isGameOverAds = true;
 	private bool isleadAds = true;
 	private bool isDeathAds = true;
 	private bool ismusic;
@@ -234,7 +234,7 @@ public class gameGUI : MonoBehaviour
 			show=false;
 			stopescene=true;
 			RadarSystem.showmap=true;
-			if(ishyzpAds) ishyzpAds=false;	
+			if(isGameOverAds) isGameOverAds=false;	
 				ShowDialog(Dialogs.TimeOver);	
 			}
 			if(timeOver == false && levelcomplet==true && ispaused==false && kill==false)
@@ -265,7 +265,7 @@ public class gameGUI : MonoBehaviour
 					show=false;
 					ShowDialog(Dialogs.Crashed);
 					stopescene=true;
-					if(ishyzpAds) ishyzpAds=false;	
+					if(isGameOverAds) isGameOverAds=false;	
 					RadarSystem.showmap=true;
 
 							
@@ -349,11 +349,11 @@ public class gameGUI : MonoBehaviour
 	   }
 	}
 	public void healthbar(){  
-		float h1;
-			if(PlayerProperties.playerHealth==1000) h1=(currentHealth) / 100 * btnHealthWidth /1.23f; else  {currentHealth = PlayerProperties.playerHealth ;   h1=(currentHealth) / 1000 * btnHealthWidth /1.23f;}
+		float barWidth;
+			if(PlayerProperties.playerHealth==1000) barWidth=(currentHealth) / 100 * btnHealthWidth /1.23f; else  {currentHealth = PlayerProperties.playerHealth ;   barWidth=(currentHealth) / 1000 * btnHealthWidth /1.23f;}
 	     if(PlayerProperties.playerHealth > 0) 
 	     {
-	    	 	GUI.DrawTexture(new Rect(SH*0.14f, btnHealthY+(btnHealthY*1.8f), h1, btnHealthHeight - (btnHealthHeight * 1.6f)),clockFG);
+	    	 	GUI.DrawTexture(new Rect(SH*0.14f, btnHealthY+(btnHealthY*1.8f), barWidth, btnHealthHeight - (btnHealthHeight * 1.6f)),clockFG);
 	    	 	GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight),clockBG);
 	    }
 	    if(PlayerProperties.playerHealth < 1) kill = true ;

@@ -380,16 +380,16 @@ public class live_manue : MonoBehaviour
 	/// <summary>
 	/// The level number is also the scene build index passed to Application.LoadLevel.
 	/// </summary>
-	public virtual void createLevelItem (int level, float x, float y, float w, float h, GUIStyle lvltextur)
+	public virtual void createLevelItem (int level, float x, float y, float w, float h, GUIStyle levelStyle)
 	{
 		int currentPSLevel = PlayerPrefs.GetInt("level" + level);
-		bool LockAway;
+		bool isLocked;
 		// GetInt returns 0 for a missing key. Zero means locked, and any other value unlocks the
 		// level.
 		if(PlayerPrefs.GetInt("LockedLevel" + level)==0) 
-			LockAway=true; 
+			isLocked=true; 
 		else 
-			LockAway=false;
+			isLocked=false;
 				
 		Rect levelButton = new Rect(x, y, w, h);
 					
@@ -399,13 +399,13 @@ public class live_manue : MonoBehaviour
 							
 		// GUI.Button is evaluated first, so a locked button is still drawn and reacts to taps. The
 		// && only discards the press.
-		if (GUI.Button(levelButton,"",lvltextur) && !LockAway ) {
+		if (GUI.Button(levelButton,"",levelStyle) && !isLocked ) {
 			audio.PlayOneShot (onbuttonclick);
 			isLoadingLevel = true;
 			Application.LoadLevel(level);
 		}
 		
-		if(LockAway)
+		if(isLocked)
 			{
 				// buttonStyle is shared by all items, so its background is reassigned on each
 				// call.

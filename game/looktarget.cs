@@ -41,12 +41,12 @@ public class looktarget : MonoBehaviour {
 	}
 	
 	public	void  OnGUI (){//只為顯示
-		Vector3 viewportpoint=new Vector3();
+		Vector3 screenPoint=new Vector3();
 		if (point)
-			viewportpoint=CurrentCamera.WorldToScreenPoint(point.transform.position);
+			screenPoint=CurrentCamera.WorldToScreenPoint(point.transform.position);
 		// Screen y is flipped because WorldToScreenPoint counts from the bottom while GUI rects
 		// count from the top.
 		if(lockedcrosshire)
-			GUI.DrawTexture (new Rect(viewportpoint.x-TargetLockOnTexture.width/2,Screen.height-viewportpoint.y-TargetLockOnTexture.height/2,TargetLockOnTexture.width,TargetLockOnTexture.height), TargetLockOnTexture);
+			GUI.DrawTexture (new Rect(screenPoint.x-TargetLockOnTexture.width/2,Screen.height-screenPoint.y-TargetLockOnTexture.height/2,TargetLockOnTexture.width,TargetLockOnTexture.height), TargetLockOnTexture);
 	}
 }

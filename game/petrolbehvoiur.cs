@@ -35,7 +35,7 @@ public AudioClip enemyAudio;
 private float nextFire = 0.0f;
 private float fireRate = 0.2f;
 private float bulletSpeed = 5.0f;
-private int stopMiniTankFireing = 0;
+private int fireResumeTime = 0;
 private int countBullets = 0;
 private bool isMachineFire = false;
 
@@ -145,7 +145,7 @@ public virtual void Attack () {
 		// vertical axis.
 		model.rotation = Quaternion.Slerp (model.rotation,Quaternion.LookRotation (player.position - model.position), Time.deltaTime * 9);
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
-			if(Time.time>stopMiniTankFireing){
+			if(Time.time>fireResumeTime){
 				Invoke("BulletFire", 0);
 			}
 		
@@ -166,7 +166,7 @@ public virtual void Attack () {
 			Debug.DrawLine (transform.position, hit.point, Color.red);
 			Debug.DrawRay (hit.point, direction, Color.green);
 			if(hit.collider.tag == "Player"||hit.collider.tag == "MainCamera"){
-				if(Time.time>stopMiniTankFireing && Time.time>nextFire) PlayerProperties.playerHealth -= 0.8f;
+				if(Time.time>fireResumeTime && Time.time>nextFire) PlayerProperties.playerHealth -= 0.8f;
 				isDrawBloodTexture=true;
 				
 			}
@@ -232,7 +232,7 @@ public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float
 
 /// <summary>
 /// Fires at most once per fireRate (0.2 s). The 15th bullet resets the count and pauses fire until
-/// the truncated stopMiniTankFireing. For example, at Time.time 10.7 that value is 13, a 2.3 s
+/// the truncated fireResumeTime. For example, at Time.time 10.7 that value is 13, a 2.3 s
 /// pause.
 /// </summary>
 public virtual void BulletFire ()
@@ -245,19 +245,19 @@ public virtual void BulletFire ()
 			Invoke("PlayerHit", 0);
 			isMachineFire=true;
 		  Quaternion bulletrot = Quaternion.LookRotation (player.transform.position - transform.position);
-		  Transform tmp = Instantiate(bullet, bulletPosition.position, bulletrot) as Transform;
+		  Transform clone = Instantiate(bullet, bulletPosition.position, bulletrot) as Transform;
 		  // Velocity is in this object's local axes: forward 155 with a sideways offset of -4. The
 		  // bullet ignores this enemy's collider and is destroyed after 2.5 s.
-		  tmp.rigidbody.velocity = transform.TransformDirection(new Vector3(-4, 0, bulletSpeed+150));
+		  clone.rigidbody.velocity = transform.TransformDirection(new Vector3(-4, 0, bulletSpeed+150));
 		
-		  Physics.IgnoreCollision(tmp.collider, collider);
-		  Destroy(tmp.gameObject, 2.5f);
+		  Physics.IgnoreCollision(clone.collider, collider);
+		  Destroy(clone.gameObject, 2.5f);
 		  
 		  nextFire = Time.time + fireRate;
 		  countBullets++;
 		  if(countBullets>14){
 		  countBullets=0;
-		  	stopMiniTankFireing=(int)(3+Time.time);
+		  	fireResumeTime=(int)(3+Time.time);
 		  	isMachineFire=false;
 		  }
 		}
