@@ -22,7 +22,7 @@ public class Enemy_Weapon_script : MonoBehaviour
 		{
 			init = true;
 			Quaternion r = Quaternion.LookRotation(target.transform.position - transform.position);
-			GameObject bullet = (GameObject)Instantiate(bullet_prefab, InitPos.position + Vector3.forward * 5f +Vector3.right*5, r);//look at player
+			Instantiate(bullet_prefab, InitPos.position + Vector3.forward * 5f +Vector3.right*5, r);//look at player
 		}
 	}
 }

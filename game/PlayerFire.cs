@@ -271,7 +271,7 @@ public partial class PlayerFire : MonoBehaviour
 		guiSkin.customStyles[5].fontSize = Screen.width / 40;
 		if (crosshire)
 		{
-			GUI.DrawTexture(new Rect(SW / 2f - (float)targetPointer.width / 3.7f, SH / 2f - (float)targetPointer.height / 3.4f, targetPointer.width / 2, targetPointer.height / 2), targetPointer);
+			GUI.DrawTexture(new Rect(SW / 2f - targetPointer.width / 3.7f, SH / 2f - targetPointer.height / 3.4f, targetPointer.width / 2, targetPointer.height / 2), targetPointer);
 		}
 		DrawGamePlayGUI();
 	}
@@ -305,7 +305,7 @@ public partial class PlayerFire : MonoBehaviour
 					base.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
 					StartCoroutine(CameraJerk());
 				}
-				if (SelWeapon == WEAPON_GUN && UnityEngine.Time.time > (float)timeReload && countReload >= 0 && playerGunBurst > 0 && !SPlayerProperties.GunMachine.animation.isPlaying)
+				if (SelWeapon == WEAPON_GUN && UnityEngine.Time.time > timeReload && countReload >= 0 && playerGunBurst > 0 && !SPlayerProperties.GunMachine.animation.isPlaying)
 				{
 					base.gameObject.layer = 1;
 					base.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
@@ -315,12 +315,12 @@ public partial class PlayerFire : MonoBehaviour
 				{
 					if (counterRL <= 0)
 					{
-						if (UnityEngine.Time.time > (float)DFireTime)
+						if (UnityEngine.Time.time > DFireTime)
 						{
 							DFireTime = (int)(UnityEngine.Time.time + 1f);
 						}
 					}
-					else if (UnityEngine.Time.time > (float)DFireTime)
+					else if (UnityEngine.Time.time > DFireTime)
 					{
 						DFireTime = (int)(UnityEngine.Time.time + 1f);
 						StartCoroutine(CameraJerk());
@@ -359,7 +359,7 @@ public partial class PlayerFire : MonoBehaviour
 				playerGunBurst--;
 				checkHit();
 			}
-			if (UnityEngine.Time.time > (float)timeReload && playerGunBurst <= 0 && countReload > 0)
+			if (UnityEngine.Time.time > timeReload && playerGunBurst <= 0 && countReload > 0)
 			{
 				ReloadWeapon();
 			}
@@ -421,13 +421,13 @@ public partial class PlayerFire : MonoBehaviour
 			isRL = true;
 			SPlayerProperties.RL.SetActive(true);
 		}
-		if (SelWeapon == WEAPON_TT && UnityEngine.Time.time > (float)timeReload)
+		if (SelWeapon == WEAPON_TT && UnityEngine.Time.time > timeReload)
 		{
 			PlayerPrefs.SetInt("SelectedGun", 2);
 			PlayerPrefs.Save();
 			SPlayerProperties.GunTT.SetActive(true);
 		}
-		if (SelWeapon == WEAPON_GUN && UnityEngine.Time.time > (float)timeReload)
+		if (SelWeapon == WEAPON_GUN && UnityEngine.Time.time > timeReload)
 		{
 			SPlayerProperties.GunMachine.SetActive(true);
 		}
@@ -603,8 +603,8 @@ public partial class PlayerFire : MonoBehaviour
 
 	public void BuildingFire()
 	{
-		GameObject obj = (GameObject)UnityEngine.Object.Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
-		GameObject obj2 = (GameObject)UnityEngine.Object.Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
+		UnityEngine.Object.Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
+		UnityEngine.Object.Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
 	}
 
 	public void ForBirdsAudio()

@@ -25,10 +25,6 @@ public class Prison1 : MonoBehaviour
 	void Update()
 	{
 		if(gameGUI.open_gate == true){
-			int z = (int)plan.transform.position.z;
-			int x = (int)plan.transform.position.x;
-			int target_z = (int)transform.position.z;
-			int target_x = (int)transform.position.x;
 			if (open == true)
 			{
 				print("open in");

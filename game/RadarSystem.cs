@@ -65,13 +65,6 @@ public class RadarSystem : MonoBehaviour
 	
 	public	void  OnGUI ()
 	{
-		float mapCenterX;
-		float mapCenterY;
-	 
-		mapCenterX = centerObject.transform.position.x * mapScale;//定位center's Scale
-		mapCenterY = centerObject.transform.position.z * mapScale;
-
-
 		// The background is centred on mapCenter; GUI y grows downward from the top of the screen.
 		GUI.DrawTexture(new Rect(mapCenter.x - mapWidth/2, mapCenter.y - mapHeight/2, mapWidth, mapHeight), radarBG);//OnGUI draw
 		DrawBlipsForPlayer();
@@ -120,9 +113,6 @@ public class RadarSystem : MonoBehaviour
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("SniperEnemy");
 		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
-		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blipSniper;
 			
@@ -141,9 +131,6 @@ public class RadarSystem : MonoBehaviour
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("MainCamera");
 		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
-		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blipChasing;
 			
@@ -158,9 +145,6 @@ public class RadarSystem : MonoBehaviour
 	{
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("PatrolEnemy");
-		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
 		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blip;
@@ -178,9 +162,6 @@ public class RadarSystem : MonoBehaviour
 	{
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("StaticEnemyGun");
-		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
 		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blip;
@@ -201,9 +182,6 @@ public class RadarSystem : MonoBehaviour
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("StaticEnemyRifle");
 		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
-		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blip;
 			
@@ -221,9 +199,6 @@ public class RadarSystem : MonoBehaviour
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("SniperLyingEnemy");
 		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
-		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blipSniper;
 			
@@ -240,9 +215,6 @@ public class RadarSystem : MonoBehaviour
 	{
 		GameObject[] gos = null;
 		gos = GameObject.FindGameObjectsWithTag ("TankBody");
-		
-		float closestDistance = float.PositiveInfinity;
-		Vector3 position = transform.position;
 		
 		foreach(GameObject go in gos) {
 			Texture aTexture = blip;

@@ -288,8 +288,8 @@ public class StaticEnemyAI1 : MonoBehaviour
 				isMachineFire = true;
 				
 				
-				var target = (player).transform.position + (Vector3.up*-1.2f);
-				Quaternion rot =  Quaternion.LookRotation(target - (transform.position));
+				var target = player.position + Vector3.up*-1.2f;
+				Quaternion rot =  Quaternion.LookRotation(target - transform.position);
 				Transform clone = Instantiate(bullet, bulletPosition.position, rot) as Transform;
 				
 				Physics.IgnoreCollision(clone.collider, collider, true);

@@ -221,8 +221,7 @@ public class TankEnemies : MonoBehaviour
                 isMachineFire = true;
 
 
-                var target = (player).transform.position;
-                Quaternion rot = Quaternion.LookRotation(target - (transform.position));
+                Quaternion rot = Quaternion.LookRotation(player.position - transform.position);
                 Transform clone = Instantiate(bullet, bulletPosition.position, rot) as Transform;
 
                 clone.rigidbody.velocity = transform.TransformDirection(new Vector3(-4, 0, bulletSpeed + 150)); //here the x is left-right

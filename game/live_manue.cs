@@ -382,7 +382,6 @@ public class live_manue : MonoBehaviour
 	/// </summary>
 	public virtual void createLevelItem (int level, float x, float y, float w, float h, GUIStyle levelStyle)
 	{
-		int currentPSLevel = PlayerPrefs.GetInt("level" + level);
 		bool isLocked;
 		// GetInt returns 0 for a missing key. Zero means locked, and any other value unlocks the
 		// level.
@@ -393,9 +392,6 @@ public class live_manue : MonoBehaviour
 				
 		Rect levelButton = new Rect(x, y, w, h);
 					
-		Rect levelButtonParams = levelButton;
-		int stretchedWidth = (int)levelButtonParams.width;
-		int stretchedHeight = (int)levelButtonParams.height;
 							
 		// GUI.Button is evaluated first, so a locked button is still drawn and reacts to taps. The
 		// && only discards the press.
