@@ -73,19 +73,19 @@ public class PlayerProperties : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("SelectedGun") == 2)
 		{
-			SPlayerRotation.SelWeapon = 1;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_TT;
 			GunTT.SetActive(true);
 			GunMachine.SetActive(false);
 		}
 		else if (PlayerPrefs.GetInt("SelectedGun") == 1)
 		{
-			SPlayerRotation.SelWeapon = 2;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_GUN;
 			GunMachine.SetActive(true);
 			GunTT.SetActive(false);
 		}
 		else
 		{
-			SPlayerRotation.SelWeapon = 2;
+			SPlayerRotation.SelWeapon = SPlayerRotation.WEAPON_GUN;
 			GunMachine.SetActive(true);
 			GunTT.SetActive(false);
 			PlayerPrefs.SetInt("SelectedGun", 1);
