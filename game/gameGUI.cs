@@ -29,7 +29,7 @@ public class gameGUI : MonoBehaviour
 
 	public double timeDuration = 160;
 
-	private int Etimer;
+	private int timeLeft;
 	private double timer;
 	private int w;
 	private int h;
@@ -46,7 +46,7 @@ public class gameGUI : MonoBehaviour
 	public Texture2D level6_e;
 	private bool isGameOverAds = true;
 	private bool isleadAds = true;
-	private bool isDeathAds = true;
+	private bool isPauseAds = true;
 	private bool ismusic;
 	public AudioClip music;
 	public Texture2D jump_tex;
@@ -171,8 +171,8 @@ public class gameGUI : MonoBehaviour
 			GUI.DrawTexture(jump_rect,jump_tex);
 			
 				showgui();
-				Etimer = (int)(timeDuration - startTime);
-				if(Etimer <= 0) timeOver = true;
+				timeLeft = (int)(timeDuration - startTime);
+				if(timeLeft <= 0) timeOver = true;
 				if(show==true)
 				{
 					showhud();	
@@ -274,7 +274,7 @@ public class gameGUI : MonoBehaviour
 			{
 				show=false;
 				this.audio.Stop();
-				if(isDeathAds) isDeathAds=false;	
+				if(isPauseAds) isPauseAds=false;	
 				ShowDialog(Dialogs.Paused);
 		}
 	}
